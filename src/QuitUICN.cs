@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class QuitUICN : MonoBehaviour
+{
+	public void Quit(){
+		Application.Quit ();
+	}
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class cube : MonoBehaviour
+{
+
+	void Start ()
+	{
+
+	}
+
+	void Update ()
+	{
+
+	}
+}
