@@ -116,7 +116,7 @@ public class CheckpointSliderController : MonoBehaviour
 
 			PlayerPrefs.SetInt ("VedioX1", 1);
 			PlayerPrefs.SetInt ("VedioX3Count", 0);
-			PlayerPrefs.SetInt ("StageUnLockNum", PlayerPrefs.GetInt ("StageUnLockNum") + 2);
+			PlayerPrefs.SetInt ("StageUnLockNum" + stageIndex, PlayerPrefs.GetInt ("StageUnLockNum" + stageIndex) + 2);
 			SceneManager.LoadScene (GameData.SelectionMenuSceneName);		
 		} else {
 			GameObject iamge = GameObject.Find ("btnVedioRewardX3");

@@ -321,6 +321,7 @@ public class GameMenuManager : MonoBehaviour {
 
     public void VedioRewardResurgenceButton()
     {
+        UnitySingleton<MobileController>.Instance.CallVedioReward(1);
         closeDialog(resurgencePanel);
         onDialog(pauseButton);
         Time.timeScale = 1;

@@ -37,6 +37,8 @@ public class MenuManager : MonoBehaviour {
     {
 
         _instance = this;
+        isSound = PlayerPrefs.GetInt(SOUND, True);
+        AudioListener.volume = isSound;
 
         ReYunGame.Instance.Game_Init("YOUR_REYUN_APP_KEY", "meizu");
         ReYunGame.Instance.Game_Login(Singleton<MobileUtil>.Instance.GetHardID(), ReYunGame.Gender.reyun_m, "1", "1", 1, "1");

@@ -1,0 +1,25 @@
+using UnityEngine;
+
+public class CheckpointController : MonoBehaviour
+{
+    public StageSelection StageSelection;
+    public CheckpointSliderController[] CheckpointSliderControllers;   //四个章节的关卡面板，按章节顺序
+
+    //显示第stage章（从0开始）的关卡面板
+    public void CheckpointControllerStart(int stage)
+    {
+        StageSelection.SelectCheckPointIndex = stage;
+        for (int i = 0; i < CheckpointSliderControllers.Length; i++)
+        {
+            CheckpointSliderControllers[i].gameObject.SetActive(i == stage);
+        }
+        CheckpointSliderControllers[stage].CheckpointSliderControlStart();
+    }
+
+    //返回章节选择
+    public void CheckpointControllerBack()
+    {
+        gameObject.SetActive(false);
+        StageSelection.gameObject.SetActive(true);
+    }
+}

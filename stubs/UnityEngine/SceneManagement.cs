@@ -1,0 +1,33 @@
+// A stand-in for the Unity engine: scene loading. Scenes are built in code by the host's builders.
+namespace UnityEngine.SceneManagement
+{
+    public enum LoadSceneMode { Single, Additive }
+
+    public struct Scene
+    {
+        public string name { get; internal set; }
+        public int buildIndex { get; internal set; }
+    }
+
+    public class AsyncOperation
+    {
+        public bool isDone { get; internal set; }
+    }
+
+    public static class SceneManager
+    {
+        // A load takes effect at the end of the frame.
+        public static void LoadScene(string sceneName) { LoadScene(sceneName, LoadSceneMode.Single); }
+
+        public static void LoadScene(string sceneName, LoadSceneMode mode) { Host.pendingLoads.Add((sceneName, mode, null)); }
+
+        public static AsyncOperation LoadSceneAsync(string sceneName)
+        {
+            var operation = new AsyncOperation();
+            Host.pendingLoads.Add((sceneName, LoadSceneMode.Single, operation));
+            return operation;
+        }
+
+        public static Scene GetActiveScene() { return Host.activeScene; }
+    }
+}
