@@ -89,7 +89,7 @@ public class GameMenuManager : MonoBehaviour {
             }
             else if (threeNum == 3)
             {
-                uiTime = GameData._instance.GetTimeData(stageNum, checkpointNum,1) + GameData._instance.GetTimeData(stageNum, checkpointNum,2);
+                uiTime = GameData._instance.GetTimeData(stageNum, checkpointNum,2);
             }
         }
         else

@@ -45,9 +45,12 @@ public abstract class GameTest : IDisposable
 
     protected static string TextOf(string path) { return Get<Text>(path).text; }
 
-    // From the main menu to the first level of a stage (1-based) past the buff offer.
-    protected static void PlayLevel(int stage, string level)
+    // Saved settings, as an earlier run of the program left them.
+    protected void Saved(params string[] lines) { File.WriteAllLines(Path.Combine(Dir, "prefs.txt"), lines); }
+
+    // From the main menu into an open level, up to its buff offer.
+    protected static void PlayLevel(int stage, int level)
     {
-        Run("click ToSelectMenu", "frames 1", "click Stage" + stage, "click " + level, "frames 1");
+        Run("click ToSelectMenu", "frames 1", "click Stage" + stage, "click Level" + level + "/Open", "frames 1");
     }
 }
