@@ -46,7 +46,7 @@ public static class Program
         }
         catch (Exception e)
         {
-            Console.WriteLine("error: " + line.Trim() + ": " + e.Message);
+            Console.WriteLine("error: " + line.Trim() + ": " + e.GetType().Name + ": " + e.Message);
         }
     }
 

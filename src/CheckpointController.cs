@@ -5,7 +5,7 @@ public class CheckpointController : MonoBehaviour
     public StageSelection StageSelection;
     public CheckpointSliderController[] CheckpointSliderControllers;   //四个章节的关卡面板，按章节顺序
 
-    //显示第stage章（从0开始）的关卡面板
+    //显示第stage章（从0开始）的关卡面板；上次玩的那一章翻到上次玩的关卡所在页
     public void CheckpointControllerStart(int stage)
     {
         StageSelection.SelectCheckPointIndex = stage;
@@ -13,7 +13,7 @@ public class CheckpointController : MonoBehaviour
         {
             CheckpointSliderControllers[i].gameObject.SetActive(i == stage);
         }
-        CheckpointSliderControllers[stage].CheckpointSliderControlStart();
+        CheckpointSliderControllers[stage].CheckpointSliderControlStart(stage == PlayerPrefs.GetInt("MyNewStage", 0));
     }
 
     //返回章节选择

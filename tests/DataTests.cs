@@ -123,7 +123,7 @@ public class DataTests : GameTest
         Assert.Equal(new Vector3(1, 2, 3), copy.transform.position);
         Assert.Equal(5, copy.transform.Find("Icon").gameObject.layer);
         Assert.Equal(5, Utility.AddChild(parent).layer);
-        Assert.Equal(3, parent.transform.childCount);
+        Assert.Equal("New Game Object", parent.transform.GetChild(2).name);
     }
 
     [Fact]

@@ -28,6 +28,8 @@ public abstract class GameTest : IDisposable
     {
         Host.Reset();
         System.Console.SetOut(m_out);
+        // A script's exception is only logged, as in Unity: none may have happened.
+        Assert.DoesNotContain("Exception", Console.ToString());
         Directory.Delete(Dir, true);
     }
 

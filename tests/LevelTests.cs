@@ -59,7 +59,7 @@ public class LevelTests : GameTest
     [Fact]
     public void LevelListOpensOnThePageOfTheLastLevelPlayed()
     {
-        Saved("MyNewCheckpoint=13");
+        Saved("MyNewStage=0", "MyNewCheckpoint=13");
         Start();
         Run("click ToSelectMenu", "frames 1", "click Stage1");
         Assert.Equal(2f / 3, Scroll("CheckpointSliderController1/m_Scrollbar"), 3);
@@ -67,6 +67,9 @@ public class LevelTests : GameTest
         Run("click CheckpointSliderController1/rightButton", "wait 2");
         Assert.Equal(1f, Scroll("CheckpointSliderController1/m_Scrollbar"), 3);
         Assert.False(Shown("CheckpointSliderController1/rightButton"));
+        Run("key Escape", "click Stage3");
+        Assert.True(Shown("CheckpointSliderController3/spot1"));
+        Assert.False(Shown("CheckpointSliderController3/leftButton"));
     }
 
     [Fact]

@@ -41,7 +41,7 @@ namespace UnityEngine.EventSystems
     public class PointerEventData
     {
         public Vector2 position;
-        public Camera pressEventCamera { get; set; }
+        public Camera pressEventCamera { get { return null; } }
     }
 
     public interface IEventSystemHandler { }

@@ -21,7 +21,7 @@ namespace UnityEngine
 
         static readonly List<string> s_sceneOrder = new List<string>();
         static readonly Dictionary<string, Action> s_builders = new Dictionary<string, Action>();
-        internal static readonly List<(string name, LoadSceneMode mode, AsyncOperation operation)> pendingLoads = new List<(string, LoadSceneMode, AsyncOperation)>();
+        internal static readonly List<(string name, LoadSceneMode mode)> pendingLoads = new List<(string, LoadSceneMode)>();
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
         internal static readonly List<Invoke> invokes = new List<Invoke>();
         internal static readonly Dictionary<string, object> javaAnswers = new Dictionary<string, object>();
@@ -229,7 +229,6 @@ namespace UnityEngine
                 {
                     if (!before.Contains(go) && ReferenceEquals(go.transform.parent, null)) go.RefreshTree();
                 }
-                if (load.operation != null) load.operation.isDone = true;
             }
         }
 

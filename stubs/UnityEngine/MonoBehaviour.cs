@@ -43,7 +43,8 @@ namespace UnityEngine
             }
             catch (TargetInvocationException e)
             {
-                System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+                // As in Unity, a script's exception is logged and the frame goes on.
+                Debug.LogError(e.InnerException);
             }
         }
 

@@ -28,8 +28,6 @@ namespace UnityEngine
 
         public override int GetHashCode() { return base.GetHashCode(); }
 
-        public override string ToString() { return name; }
-
         public static void Destroy(Object obj)
         {
             if (obj == null) return;
@@ -163,8 +161,6 @@ namespace UnityEngine
         }
 
         public Transform transform { get { return m_transform; } }
-
-        public GameObject gameObject { get { return this; } }
 
         public bool activeInHierarchy
         {

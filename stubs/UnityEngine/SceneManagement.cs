@@ -9,23 +9,19 @@ namespace UnityEngine.SceneManagement
         public int buildIndex { get; internal set; }
     }
 
-    public class AsyncOperation
-    {
-        public bool isDone { get; internal set; }
-    }
+    public class AsyncOperation { }
 
     public static class SceneManager
     {
         // A load takes effect at the end of the frame.
         public static void LoadScene(string sceneName) { LoadScene(sceneName, LoadSceneMode.Single); }
 
-        public static void LoadScene(string sceneName, LoadSceneMode mode) { Host.pendingLoads.Add((sceneName, mode, null)); }
+        public static void LoadScene(string sceneName, LoadSceneMode mode) { Host.pendingLoads.Add((sceneName, mode)); }
 
         public static AsyncOperation LoadSceneAsync(string sceneName)
         {
-            var operation = new AsyncOperation();
-            Host.pendingLoads.Add((sceneName, LoadSceneMode.Single, operation));
-            return operation;
+            LoadScene(sceneName);
+            return new AsyncOperation();
         }
 
         public static Scene GetActiveScene() { return Host.activeScene; }

@@ -18,8 +18,6 @@ namespace UnityEngine
 
         public Transform root { get { return ReferenceEquals(m_parent, null) ? this : m_parent.root; } }
 
-        public int childCount { get { return children.Count; } }
-
         public Vector3 position
         {
             get { return ReferenceEquals(m_parent, null) ? localPosition : m_parent.position + localPosition; }

@@ -25,7 +25,6 @@ namespace UnityEngine
         public static bool operator !=(Vector2 a, Vector2 b) { return !(a == b); }
         public override bool Equals(object o) { return o is Vector2 v && this == v; }
         public override int GetHashCode() { return x.GetHashCode() ^ y.GetHashCode(); }
-        public override string ToString() { return "(" + x + ", " + y + ")"; }
     }
 
     public struct Vector3
@@ -49,13 +48,10 @@ namespace UnityEngine
             return current + d * (maxDistanceDelta / dist);
         }
 
-        public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0); }
-
         public static bool operator ==(Vector3 a, Vector3 b) { Vector3 d = a - b; return d.x * d.x + d.y * d.y + d.z * d.z < 1e-10f; }
         public static bool operator !=(Vector3 a, Vector3 b) { return !(a == b); }
         public override bool Equals(object o) { return o is Vector3 v && this == v; }
         public override int GetHashCode() { return x.GetHashCode() ^ y.GetHashCode() ^ z.GetHashCode(); }
-        public override string ToString() { return "(" + x + ", " + y + ", " + z + ")"; }
     }
 
     public struct Quaternion
