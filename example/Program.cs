@@ -99,25 +99,27 @@ public static class Program
         return false;
     }
 
-    // Pointer down and begin drag at a screen point, drag to a point, end drag and pointer up.
+    // On the active object that takes drags (the joystick, or a page view): pointer down and begin drag
+    // at a screen point, drag to a point, end drag and pointer up.
     static bool Pointer(string[] w)
     {
-        object handler = UnityEngine.Object.FindObjectOfType(typeof(IDragHandler));
+        var handler = (Component)UnityEngine.Object.FindObjectOfType(typeof(IDragHandler));
         if (handler == null) return false;
+        GameObject target = handler.gameObject;
         if (w[0] != "lift") s_pointer.position = new Vector2(Number(w[1]), Number(w[2]));
         if (w[0] == "press")
         {
-            ((IPointerDownHandler)handler).OnPointerDown(s_pointer);
-            ((IBeginDragHandler)handler).OnBeginDrag(s_pointer);
+            target.GetComponent<IPointerDownHandler>()?.OnPointerDown(s_pointer);
+            target.GetComponent<IBeginDragHandler>()?.OnBeginDrag(s_pointer);
         }
         else if (w[0] == "drag")
         {
-            ((IDragHandler)handler).OnDrag(s_pointer);
+            target.GetComponent<IDragHandler>().OnDrag(s_pointer);
         }
         else
         {
-            ((IEndDragHandler)handler).OnEndDrag(s_pointer);
-            ((IPointerUpHandler)handler).OnPointerUp(s_pointer);
+            target.GetComponent<IEndDragHandler>()?.OnEndDrag(s_pointer);
+            target.GetComponent<IPointerUpHandler>()?.OnPointerUp(s_pointer);
         }
         Host.Step();
         return true;

@@ -2,7 +2,16 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Events;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
+
+// The scenes' event trigger on a page view: the pointer lifted calls the page controller's OnPointerUp.
+public class PointerUpTrigger : MonoBehaviour, IPointerUpHandler
+{
+    public UnityEvent onPointerUp = new UnityEvent();
+
+    public void OnPointerUp(PointerEventData eventData) { onPointerUp.Invoke(); }
+}
 
 public static class Scenes
 {
@@ -63,6 +72,19 @@ public static class Scenes
         var spots = new GameObject[count];
         for (int i = 0; i < count; i++) spots[i] = Obj("spot" + (i + 1), parent);
         return spots;
+    }
+
+    const float PageWidth = 1280;
+
+    // A page view: dragging it moves the scrollbar over pages screen widths, letting go calls onPointerUp.
+    static ScrollRect PageView(Transform parent, Scrollbar bar, int pages, UnityAction onPointerUp)
+    {
+        ScrollRect view = Obj("m_ScrollRect", parent).AddComponent<ScrollRect>();
+        view.horizontalScrollbar = bar;
+        view.content = Obj("content", view.transform).AddComponent<RectTransform>();
+        view.content.sizeDelta = new Vector2((pages - 1) * PageWidth, 0);
+        view.gameObject.AddComponent<PointerUpTrigger>().onPointerUp.AddListener(onPointerUp);
+        return view;
     }
 
     static Sprite[] Sprites(string name, int count)
@@ -135,11 +157,11 @@ public static class Scenes
         StageSelection stage = Obj("StageSelection", null, false).AddComponent<StageSelection>();
         SliderController slider = Obj("SliderController", stage.transform).AddComponent<SliderController>();
         slider.m_Scrollbar = Obj("m_Scrollbar", slider.transform).AddComponent<Scrollbar>();
-        slider.m_ScrollRect = Obj("m_ScrollRect", slider.transform).AddComponent<ScrollRect>();
+        slider.m_ScrollRect = PageView(slider.transform, slider.m_Scrollbar, 4, slider.OnPointerUp);
         for (int i = 0; i < 4; i++)
         {
             int index = i;
-            Btn("Stage" + (i + 1), slider.m_ScrollRect.transform, () => stage.StageOnClick(index));
+            Btn("Stage" + (i + 1), slider.m_ScrollRect.content, () => stage.StageOnClick(index));
         }
         slider.spotList = Spots(slider.transform, 4);
         slider.leftButton = Btn("leftButton", slider.transform, slider.OnLeftButtonClick);
@@ -167,12 +189,12 @@ public static class Scenes
             CheckpointSliderController levels = panel.AddComponent<CheckpointSliderController>();
             levels.stageIndex = s + 1;
             levels.m_Scrollbar = Obj("m_Scrollbar", panel.transform).AddComponent<Scrollbar>();
-            levels.m_ScrollRect = Obj("m_ScrollRect", panel.transform).AddComponent<ScrollRect>();
+            levels.m_ScrollRect = PageView(panel.transform, levels.m_Scrollbar, LevelCounts[s] / 6, levels.OnPointerUp);
             levels.checkpointList = new GameObject[LevelCounts[s]];
             for (int i = 0; i < LevelCounts[s]; i++)
             {
                 int index = i;
-                GameObject level = Obj("Level" + (i + 1), levels.m_ScrollRect.transform);
+                GameObject level = Obj("Level" + (i + 1), levels.m_ScrollRect.content);
                 Btn("Done", level.transform, () => select.ButtonOnClick(index));
                 Btn("Open", level.transform, () => select.ButtonOnClick(index));
                 Obj("Locked", level.transform).AddComponent<Image>();

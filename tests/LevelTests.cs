@@ -23,13 +23,15 @@ public class LevelTests : GameTest
         Assert.Equal(0f, Scroll(bar));
         Assert.False(Shown("StageSelection/SliderController/leftButton"));
 
-        var slider = Get<SliderController>("StageSelection/SliderController");
-        Get<Scrollbar>(bar).value = 0.45f;
-        Get<ScrollRect>("StageSelection/SliderController/m_ScrollRect").velocity = new Vector2(400, 0);
-        slider.OnPointerUp();
-        Run("wait 1");
-        Assert.Equal(0.45f, Scroll(bar));
-        Get<ScrollRect>("StageSelection/SliderController/m_ScrollRect").velocity = Vector2.zero;
+        Run("press 900 300", "drag 300 300", "lift", "wait 2");
+        Assert.Equal(0f, Scroll(bar));
+        Run("press 900 300", "drag 200 300", "drag 100 300");
+        Assert.Equal(800f / 3840, Scroll(bar), 3);
+        ScrollRect view = Get<ScrollRect>("StageSelection/SliderController/m_ScrollRect");
+        view.velocity = new Vector2(400, 0);
+        Run("lift", "wait 1");
+        Assert.Equal(800f / 3840, Scroll(bar), 3);
+        view.velocity = Vector2.zero;
         Run("wait 2");
         Assert.Equal(1f / 3, Scroll(bar), 3);
         Assert.True(Shown("StageSelection/SliderController/spot2"));
@@ -67,6 +69,9 @@ public class LevelTests : GameTest
         Run("click CheckpointSliderController1/rightButton", "wait 2");
         Assert.Equal(1f, Scroll("CheckpointSliderController1/m_Scrollbar"), 3);
         Assert.False(Shown("CheckpointSliderController1/rightButton"));
+        Run("press 300 300", "drag 1000 300", "lift", "wait 2");
+        Assert.Equal(2f / 3, Scroll("CheckpointSliderController1/m_Scrollbar"), 3);
+        Assert.True(Shown("CheckpointSliderController1/rightButton"));
         Run("key Escape", "click Stage3");
         Assert.True(Shown("CheckpointSliderController3/spot1"));
         Assert.False(Shown("CheckpointSliderController3/leftButton"));

@@ -84,7 +84,7 @@ public class MenuTests : GameTest
         AudioSource music = GameData._instance.GetComponent<BackSound>().sound;
         Run("click ToSelectMenu", "frames 1");
         Assert.Equal(GameData.SelectionMenuSceneName, SceneManager.GetActiveScene().name);
-        Assert.True(Shown("StageSelection/SliderController/m_ScrollRect/Stage1"));
+        Assert.True(Shown("StageSelection/SliderController/m_ScrollRect/content/Stage1"));
         Run("wait 1.1");
         Assert.True(music.enabled);
         Run("click Stage1", "click Level1/Open", "wait 1.1");

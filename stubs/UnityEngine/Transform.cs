@@ -67,6 +67,8 @@ namespace UnityEngine
 
     public class RectTransform : Transform
     {
+        public Vector2 sizeDelta;
+
         public Vector2 anchoredPosition
         {
             get { return new Vector2(localPosition.x, localPosition.y); }

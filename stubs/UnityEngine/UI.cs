@@ -31,9 +31,22 @@ namespace UnityEngine.UI
         }
     }
 
-    public class ScrollRect : Behaviour
+    // Dragging moves the horizontal scrollbar by the distance dragged over the content's width past the view.
+    public class ScrollRect : Behaviour, EventSystems.IBeginDragHandler, EventSystems.IDragHandler
     {
         public Vector2 velocity;
+        public RectTransform content;
+        public Scrollbar horizontalScrollbar;
+        Vector2 m_last;
+
+        public void OnBeginDrag(EventSystems.PointerEventData eventData) { m_last = eventData.position; }
+
+        public void OnDrag(EventSystems.PointerEventData eventData)
+        {
+            float dx = eventData.position.x - m_last.x;
+            m_last = eventData.position;
+            if (content.sizeDelta.x > 0) horizontalScrollbar.value -= dx / content.sizeDelta.x;
+        }
     }
 }
 
