@@ -32,7 +32,6 @@ namespace UnityEngine
         {
             if (obj == null) return;
             if (obj is GameObject go) go.DestroyNow();
-            else if (obj is Component c) c.gameObject.RemoveComponent(c);
             else obj.destroyed = true;
         }
 
@@ -199,13 +198,6 @@ namespace UnityEngine
             components.Add(component);
             RefreshComponent(component);
             return component;
-        }
-
-        internal void RemoveComponent(Component c)
-        {
-            if (c is MonoBehaviour mb) mb.Shutdown();
-            c.destroyed = true;
-            components.Remove(c);
         }
 
         public T GetComponent<T>()
