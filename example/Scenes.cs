@@ -60,6 +60,14 @@ public static class Scenes
         return go;
     }
 
+    // A hidden panel whose buttons are named after the methods they call.
+    static GameObject Panel(string name, Transform parent, params UnityAction[] buttons)
+    {
+        GameObject panel = Obj(name, parent, false);
+        foreach (UnityAction onClick in buttons) Btn(onClick.Method.Name, panel.transform, onClick);
+        return panel;
+    }
+
     static Text Label(string name, Transform parent, string text = "")
     {
         Text label = Obj(name, parent).AddComponent<Text>();
@@ -231,25 +239,13 @@ public static class Scenes
         menu.buffInvincible = Obj("buffInvincible", ui, false);
         menu.haloEffectObject = Obj("haloEffectObject", null, false).transform;
 
-        menu.buffPanel = Obj("buffPanel", ui, false);
-        Btn("VedioRewardBuffButton", menu.buffPanel.transform, menu.VedioRewardBuffButton);
-        Btn("ContinueButton", menu.buffPanel.transform, menu.ContinueButton);
-        menu.pausePanel = Obj("pausePanel", ui, false);
-        Btn("ContinueButton", menu.pausePanel.transform, menu.ContinueButton);
-        Btn("AgainButton", menu.pausePanel.transform, menu.AgainButton);
-        Btn("ToSelectMenu", menu.pausePanel.transform, menu.ToSelectMenu);
-        menu.resurgencePanel = Obj("resurgencePanel", ui, false);
-        Btn("VedioRewardResurgenceButton", menu.resurgencePanel.transform, menu.VedioRewardResurgenceButton);
-        Btn("IsFail", menu.resurgencePanel.transform, menu.IsFail);
-        menu.failPanel = Obj("failPanel", ui, false);
-        Btn("AgainButton", menu.failPanel.transform, menu.AgainButton);
-        Btn("ToSelectMenu", menu.failPanel.transform, menu.ToSelectMenu);
-        menu.successPanel = Obj("successPanel", ui, false);
+        menu.buffPanel = Panel("buffPanel", ui, menu.VedioRewardBuffButton, menu.ContinueButton);
+        menu.pausePanel = Panel("pausePanel", ui, menu.ContinueButton, menu.AgainButton, menu.ToSelectMenu);
+        menu.resurgencePanel = Panel("resurgencePanel", ui, menu.VedioRewardResurgenceButton, menu.IsFail);
+        menu.failPanel = Panel("failPanel", ui, menu.AgainButton, menu.ToSelectMenu);
+        menu.successPanel = Panel("successPanel", ui, menu.ToNextButton, menu.AgainButton, menu.ToSelectMenu);
         menu.thisTime = Label("thisTime", menu.successPanel.transform);
         menu.bestTime = Label("bestTime", menu.successPanel.transform);
-        Btn("ToNextButton", menu.successPanel.transform, menu.ToNextButton);
-        Btn("AgainButton", menu.successPanel.transform, menu.AgainButton);
-        Btn("ToSelectMenu", menu.successPanel.transform, menu.ToSelectMenu);
 
         // The joystick: its frame follows the press, its knob follows the drag.
         menu.myJoyStickController = Obj("myJoyStickController", ui);
