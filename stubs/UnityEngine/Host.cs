@@ -89,7 +89,6 @@ namespace UnityEngine
             PlayerPrefs.Forget();
         }
 
-        public static void SetResourcesFolder(string folder) { Resources.folder = folder; }
         public static void SetDataPath(string path) { Application.dataPath = path; }
         public static void SetPlatform(RuntimePlatform platform) { Application.platform = platform; }
         public static void SetReachability(NetworkReachability reachability) { Application.internetReachability = reachability; }

@@ -13,11 +13,9 @@ namespace UnityEngine
 
         public float sqrMagnitude { get { return x * x + y * y; } }
 
-        public float magnitude { get { return (float)Math.Sqrt(sqrMagnitude); } }
-
         public static Vector2 ClampMagnitude(Vector2 v, float maxLength)
         {
-            float m = v.magnitude;
+            float m = (float)Math.Sqrt(v.sqrMagnitude);
             return m > maxLength ? new Vector2(v.x / m * maxLength, v.y / m * maxLength) : v;
         }
 
