@@ -21,6 +21,8 @@ public static class Program
         {
             Run(line);
         }
+        // As the Unity player does when the application quits.
+        PlayerPrefs.Save();
     }
 
     // DIR is Application.dataPath: the preferences go in DIR/prefs.txt, the account files in DIR/data.

@@ -13,6 +13,7 @@ public class CheckpointController : MonoBehaviour
         {
             CheckpointSliderControllers[i].gameObject.SetActive(i == stage);
         }
+        CheckpointSliderController._instance = CheckpointSliderControllers[stage];   //视频奖励给显示的这一章
         CheckpointSliderControllers[stage].CheckpointSliderControlStart(stage == PlayerPrefs.GetInt("MyNewStage", 0));
     }
 

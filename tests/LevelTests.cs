@@ -291,4 +291,30 @@ public class LevelTests : GameTest
         Assert.True(Shown("Level9/Open"));
         Assert.True(Shown("Level10/btnVedioRewardX3"));
     }
+
+    [Fact]
+    public void AVideoUnlockIsKeptAfterTheProgramEnds()
+    {
+        Saved("FirstPlayGame=0", "StageUnLockNum1=10");
+        System.Console.SetIn(new System.IO.StringReader("click ToSelectMenu\nframes 1\nclick Stage1\nclick Level11/btnVedioRewardX1\n"
+            + "send MobileController CallBackVedioRewardAd ok\nquit\n"));
+        Program.Main(new[] { Dir });
+
+        Host.Reset();
+        Start();
+        Run("click ToSelectMenu", "frames 1", "click Stage1");
+        Assert.True(Shown("Level11/Open"));
+    }
+
+    [Fact]
+    public void VideosWatchedOnAStageAfterVisitingAnotherOpenTheShownStage()
+    {
+        Saved("FirstPlayGame=0", "StageUnLockNum1=10");
+        Start();
+        Run("click ToSelectMenu", "frames 1", "click Stage1", "key Escape", "click Stage2", "key Escape", "click Stage1");
+        for (int i = 0; i < 3; i++) Run("click Level12/btnVedioRewardX3", "send MobileController CallBackVedioRewardAd ok");
+        Run("frames 1", "click Stage1");
+        Assert.True(Shown("Level12/Done"));
+        Assert.True(Shown("Level13/Open"));
+    }
 }
