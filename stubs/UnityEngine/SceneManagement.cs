@@ -9,8 +9,6 @@ namespace UnityEngine.SceneManagement
         public int buildIndex { get; internal set; }
     }
 
-    public class AsyncOperation { }
-
     public static class SceneManager
     {
         // A load takes effect at the end of the frame.
@@ -18,11 +16,7 @@ namespace UnityEngine.SceneManagement
 
         public static void LoadScene(string sceneName, LoadSceneMode mode) { Host.pendingLoads.Add((sceneName, mode)); }
 
-        public static AsyncOperation LoadSceneAsync(string sceneName)
-        {
-            LoadScene(sceneName);
-            return new AsyncOperation();
-        }
+        public static void LoadSceneAsync(string sceneName) { LoadScene(sceneName); }
 
         public static Scene GetActiveScene() { return Host.activeScene; }
     }
