@@ -434,7 +434,7 @@ public class KeyController : MonoBehaviour
 
         if (m_fHorizontal != 0 || m_fVertical != 0)
         {
-            foreach (var go in listObj)
+            foreach (var go in new List<GameObject>(listObj))
             {
                 if (m_dicOnJoystick.ContainsKey(go))
                 {

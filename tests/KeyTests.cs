@@ -93,6 +93,24 @@ public class KeyTests : GameTest
     }
 
     [Fact]
+    public void AJoystickListenerMayMoveTheFocusWhileTheStickIsHeld()
+    {
+        new GameObject("KeyController").AddComponent<KeyController>();
+        KeyGroup group = Group("Group");
+        GameObject item = Item("Item", group.transform);
+        GameObject other = Item("Other", group.transform);
+        KeyJoystickEvent joystick = item.AddComponent<KeyJoystickEvent>();
+        joystick.m_eventTrigger = new UnityEngine.Events.UnityEvent();
+        joystick.m_eventTrigger.AddListener(() => group.ChangeFocus(other));
+        group.m_defaultFocus = item;
+        group.gameObject.SetActive(true);
+        Host.SetAxis("Vertical_Android", 1);
+        Host.Step();
+        Assert.Same(other, group.GetCurrentActiveObject());
+        Assert.DoesNotContain("Exception", Console.ToString());
+    }
+
+    [Fact]
     public void ASecondGroupTakesTheKeysAndThePreviousComesBack()
     {
         Start();
