@@ -148,7 +148,7 @@ public class MyJoyStickController : MonoBehaviour, IPointerDownHandler, IPointer
         {
             yield return null;
             rectTransform.anchoredPosition = new Vector2(rectTransform.anchoredPosition.x - offx * Time.deltaTime, rectTransform.anchoredPosition.y - offy * Time.deltaTime);
-            if (rectTransform.anchoredPosition.sqrMagnitude < 4f)//非常近似0时就固定为0
+            if (rectTransform.anchoredPosition.sqrMagnitude < 4f || rectTransform.anchoredPosition.x * currentpos.x + rectTransform.anchoredPosition.y * currentpos.y <= 0f)//非常近似0或越过0时就固定为0
             {
                 rectTransform.anchoredPosition = Vector2.zero;
                 coroutine = null;

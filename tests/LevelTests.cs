@@ -75,6 +75,10 @@ public class LevelTests : GameTest
         Run("key Escape", "click Stage3");
         Assert.True(Shown("CheckpointSliderController3/spot1"));
         Assert.False(Shown("CheckpointSliderController3/leftButton"));
+        Run("key Escape", "click Stage4");
+        Assert.Equal(0f, Scroll("CheckpointSliderController4/m_Scrollbar"));
+        Run("press 300 300", "drag 500 300", "lift", "wait 2");
+        Assert.Equal(0f, Scroll("CheckpointSliderController4/m_Scrollbar"));
     }
 
     [Fact]
@@ -263,6 +267,12 @@ public class LevelTests : GameTest
         Assert.Equal(new Vector3(player.position.x, player.position.y, -10), GameObject.Find("Main Camera").transform.position);
         Run("lift", "wait 1");
         Assert.InRange(player.position.y, 2.9f, 3.1f);
+        Assert.Equal(Vector2.zero, ((RectTransform)GameObject.Find("image").transform).anchoredPosition);
+        Assert.Equal(0, Get<Image>("image").color.a);
+
+        // Frames of another length than 1/60 s bring the knob back too.
+        Run("press 100 100", "drag 100 300", "lift");
+        for (int i = 0; i < 10; i++) Host.Step(0.03f);
         Assert.Equal(Vector2.zero, ((RectTransform)GameObject.Find("image").transform).anchoredPosition);
         Assert.Equal(0, Get<Image>("image").color.a);
     }
