@@ -43,7 +43,7 @@ public class CheckpointSliderController : MonoBehaviour
 
 		checkpointIndex = PlayerPrefs.GetInt ("StageUnLockNum" + stageIndex, 0);
 
-		distance = checkpointList.Length / 6 * 2 - 2;
+		distance = Mathf.Max (checkpointList.Length / 6 * 2 - 2, 1);
 
 		UnitDistance = 1 / (float)distance;
 
