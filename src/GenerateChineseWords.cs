@@ -11,6 +11,9 @@ public class GenerateChineseWords  {
     //生成机器人上百名随机名称
     private static string[] nickArray;
 
+    //同一个随机对象，连续生成时不会得到相同的结果
+    private static System.Random random = new System.Random();
+
     /// <summary>
     /// 读取名称
     /// </summary>
@@ -26,7 +29,6 @@ public class GenerateChineseWords  {
             nickArray = textAsset.text.Split(new string[1] { "\r\n" }, StringSplitOptions.None);
         }
         var nameCount = nickArray.Length;
-        var random = new System.Random();
         // Next(n) returns 0 to n-1, so every index is valid. With 100 lines, result lies between 0
         // and 99.
         var result = random.Next(nameCount);
@@ -44,7 +46,7 @@ public class GenerateChineseWords  {
     {
         string word = string.Empty;
         //获取随机对象
-        System.Random ro = new System.Random();
+        System.Random ro = random;
         //获取编码对象
         System.Text.Encoding gb = System.Text.Encoding.GetEncoding("gb2312");
         //循环组合每个汉字
