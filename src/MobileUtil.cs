@@ -46,8 +46,7 @@ public class MobileUtil  : Singleton<MobileUtil>
     /// <returns></returns>
     public string GetGraphicsDeviceID()
     {
-        // This returns the GPU vendor ID as a decimal string, not a device ID.
-        return SystemInfo.graphicsDeviceVendorID.ToString();
+        return SystemInfo.graphicsDeviceID.ToString();
     }
     /// <summary>
     /// 复制到剪贴板

@@ -75,7 +75,7 @@ namespace UnityEngine
             }
         }
 
-        public static int graphicsDeviceVendorID { get { return 0; } }
+        public static int graphicsDeviceID { get { return 0; } }
     }
 
     public static class Screen
