@@ -199,7 +199,7 @@ public class KeyController : MonoBehaviour
 
             // 事件
             KeyEventTrigger(m_dicOnKeyDown, GamepadKeys.Left, listObj);
-            return;
+            m_fHorizontal = -1;
         }
         else if (Input.GetKey(KeyCode.A) || Input.GetKey(KeyCode.LeftArrow))
         {
@@ -213,7 +213,6 @@ public class KeyController : MonoBehaviour
             m_listKeyStatesUp.Add(GamepadKeys.Left);
             // 事件
             KeyEventTrigger(m_dicOnKeyUp, GamepadKeys.Left, listObj);
-            return;
         }
 
         // 按下(单帧)
@@ -224,7 +223,7 @@ public class KeyController : MonoBehaviour
 
             // 事件
             KeyEventTrigger(m_dicOnKeyDown, GamepadKeys.Right, listObj);
-            return;
+            m_fHorizontal = 1;
         }
         else if (Input.GetKey(KeyCode.D) || Input.GetKey(KeyCode.RightArrow))
         {
@@ -238,7 +237,6 @@ public class KeyController : MonoBehaviour
             m_listKeyStatesUp.Add(GamepadKeys.Right);
             // 事件
             KeyEventTrigger(m_dicOnKeyUp, GamepadKeys.Right, listObj);
-            return;
         }
 
         // 按下(单帧)
@@ -248,7 +246,7 @@ public class KeyController : MonoBehaviour
             m_listKeyStatesDown.Add(GamepadKeys.Up);
             // 事件
             KeyEventTrigger(m_dicOnKeyDown, GamepadKeys.Up, listObj);
-            return;
+            m_fVertical = 1;
         }
         else if (Input.GetKey(KeyCode.W) || Input.GetKey(KeyCode.UpArrow))
         {
@@ -262,7 +260,6 @@ public class KeyController : MonoBehaviour
             m_listKeyStatesUp.Add(GamepadKeys.Up);
             // 事件
             KeyEventTrigger(m_dicOnKeyUp, GamepadKeys.Up, listObj);
-            return;
         }
 
         // 按下(单帧)
@@ -272,7 +269,7 @@ public class KeyController : MonoBehaviour
             m_listKeyStatesDown.Add(GamepadKeys.Down);
             // 事件
             KeyEventTrigger(m_dicOnKeyDown, GamepadKeys.Down, listObj);
-            return;
+            m_fVertical = -1;
         }
         else if (Input.GetKey(KeyCode.S) || Input.GetKey(KeyCode.DownArrow))
         {
@@ -286,7 +283,6 @@ public class KeyController : MonoBehaviour
             m_listKeyStatesUp.Add(GamepadKeys.Down);
             // 事件
             KeyEventTrigger(m_dicOnKeyUp, GamepadKeys.Down, listObj);
-            return;
         }
 
         // 死区
