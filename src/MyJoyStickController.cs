@@ -120,7 +120,7 @@ public class MyJoyStickController : MonoBehaviour, IPointerDownHandler, IPointer
             v = childRectTrans.anchoredPosition.y / maxDis;
             playerManager.KeyMove(h, v);
         }
-        else
+        else if (playerManager)
         {
             playerManager.KeyMove(0, 0);
             playerManager.playerSilent();
