@@ -11,7 +11,7 @@ public class GenerateChineseWords  {
     //生成机器人上百名随机名称
     private static string[] nickArray;
 
-    //同一个随机对象，连续生成时不会得到相同的结果
+    //随机对象，所有调用共用
     private static System.Random random = new System.Random();
 
     /// <summary>
