@@ -3,24 +3,23 @@ using UnityEngine;
 public class ChangeDefaultFocus : MonoBehaviour {
 
     public PlaneType planeType;
-    private GameObject gameObject;
+    private GameObject teachFocus;
 
     void Start() {
         if (planeType == PlaneType.Normal) {
             PlayerPrefs.DeleteKey("PlaneType.Teach");
             return;
         } else if (planeType == PlaneType.Teach) {
-            string Teachkey = PlayerPrefs.GetString("PlaneType.Teach", "1");
-            gameObject = transform.Find(Teachkey).gameObject;
+            string teachKey = PlayerPrefs.GetString("PlaneType.Teach", "1");
+            teachFocus = transform.Find(teachKey).gameObject;
         }
 
-        GetComponent<KeyGroup>().ChangeFocus(gameObject);
+        GetComponent<KeyGroup>().ChangeFocus(teachFocus);
     }
 
-    public void SaveObject(GameObject gameObject) {
+    public void SaveObject(GameObject focusObject) {
         if (planeType == PlaneType.Teach) {
-            string name = gameObject.name;
-            PlayerPrefs.SetString("PlaneType.Teach", name);
+            PlayerPrefs.SetString("PlaneType.Teach", focusObject.name);
             PlayerPrefs.Save();
         }
     }
