@@ -6,17 +6,17 @@ public class SoundController : MonoBehaviour
     public GameObject isON;
     public GameObject isOFF;
 
-    private int i = 1;
+    private int isSound = MenuManager.True;
 	// Use this for initialization
 	void Start ()
 	{
-	    i = MenuManager._instance.isSound;
-        if (i==1)
+	    isSound = MenuManager._instance.isSound;
+        if (isSound == MenuManager.True)
         {
             isON.SetActive(true);
             isOFF.SetActive(false);
         }
-        else if (i==0)
+        else if (isSound == MenuManager.False)
         {
             isON.SetActive(false);
             isOFF.SetActive(true);
@@ -27,15 +27,15 @@ public class SoundController : MonoBehaviour
     //声音按钮点击
     public void changei()
     {
-        if (i==1)
+        if (isSound == MenuManager.True)
         {
-            i = 0;
+            isSound = MenuManager.False;
             isON.SetActive(false);
             isOFF.SetActive(true);
         }
-        else if (i==0)
+        else if (isSound == MenuManager.False)
         {
-            i = 1;
+            isSound = MenuManager.True;
             isON.SetActive(true);
             isOFF.SetActive(false);
         }
