@@ -28,12 +28,8 @@ public class GenerateChineseWords  {
             TextAsset textAsset = Resources.Load("Text/AIPlayerName") as TextAsset;
             nickArray = textAsset.text.Split(new string[1] { "\r\n" }, StringSplitOptions.None);
         }
-        var nameCount = nickArray.Length;
-        // Next(n) returns 0 to n-1, so every index is valid. With 100 lines, result lies between 0
-        // and 99.
-        var result = random.Next(nameCount);
-        string randomName = nickArray[result];
-        return randomName;
+        // Next(n) returns 0 to n-1, so every index is valid.
+        return nickArray[random.Next(nickArray.Length)];
     }
 
 
@@ -45,15 +41,13 @@ public class GenerateChineseWords  {
     public static string GenerateChineseWord(int count)
     {
         string word = string.Empty;
-        //获取随机对象
-        System.Random ro = random;
         //获取编码对象
         System.Text.Encoding gb = System.Text.Encoding.GetEncoding("gb2312");
         //循环组合每个汉字
         for (int i = 0; i < count; i++)
         {
             //随机汉字的高位
-            int highCode = ro.Next(16, 56);
+            int highCode = random.Next(16, 56);
             // highCode comes from Next(16, 56), so it lies in 16..55. lowCode lies in 1..94, or in
             // 1..89 when highCode is 55.
             int lowCode;
@@ -61,11 +55,11 @@ public class GenerateChineseWords  {
             //如果高位已经为55了，则低位只能选择 1 到 90（防止出现乱字）
             if (highCode == 55)
             {
-                lowCode = ro.Next(1, 90);
+                lowCode = random.Next(1, 90);
             }
             else
             {
-                lowCode = ro.Next(1, 95);
+                lowCode = random.Next(1, 95);
             }
 
             //高位和低位+160为区位码，加160是为了在计算机中区分为ASCII码
