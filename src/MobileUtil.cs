@@ -36,8 +36,7 @@ public class MobileUtil  : Singleton<MobileUtil>
     /// <returns></returns>
     public string GetHardID()
     {
-        string uid = SystemInfo.deviceUniqueIdentifier;
-        return uid;
+        return SystemInfo.deviceUniqueIdentifier;
     }
 
     /// <summary>
@@ -84,8 +83,7 @@ public class MobileUtil  : Singleton<MobileUtil>
         password = null;
         if (!UtilsTool.isMobile) return;
 
-        string url = null;
-        url = AndroidPlatformUtil.Call<string>("GetInviteInfo");
+        string url = AndroidPlatformUtil.Call<string>("GetInviteInfo");
 
         if (string.IsNullOrEmpty(url)) return;
 
