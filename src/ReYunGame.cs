@@ -16,7 +16,7 @@ public class ReYunGame : MonoBehaviour
                 if (!_instance)
                 {
                     GameObject obj = new GameObject("ReYunGame");
-                    _instance = obj.AddComponent(typeof(ReYunGame)) as ReYunGame;
+                    _instance = obj.AddComponent<ReYunGame>();
                 }
             }
             return _instance;
@@ -74,8 +74,8 @@ public class ReYunGame : MonoBehaviour
     {
         using (AndroidJavaClass jc = new AndroidJavaClass("com.reyun.sdk.ReYunGame"))
         {
-            string gendernName = System.Enum.GetName(typeof(ReYunGame.Gender), gender);
-            jc.CallStatic("setNRegisterWithAccountID", account, accountType, gendernName, age, serverId, rolename);
+            string genderName = System.Enum.GetName(typeof(ReYunGame.Gender), gender);
+            jc.CallStatic("setNRegisterWithAccountID", account, accountType, genderName, age, serverId, rolename);
         }
     }
 
@@ -88,12 +88,12 @@ public class ReYunGame : MonoBehaviour
      * level：              玩家等级
      * rolename：           玩家角色名
      */
-    public void Game_Login(string account, ReYunGame.Gender genders, string age, string serverId, int level, string rolename)
+    public void Game_Login(string account, ReYunGame.Gender gender, string age, string serverId, int level, string rolename)
     {
         using (AndroidJavaClass jc = new AndroidJavaClass("com.reyun.sdk.ReYunGame"))
         {
-            string gendernName = System.Enum.GetName(typeof(ReYunGame.Gender), genders);
-            jc.CallStatic("setNLoginWithAccountID", account, level, serverId, rolename, gendernName, age);
+            string genderName = System.Enum.GetName(typeof(ReYunGame.Gender), gender);
+            jc.CallStatic("setNLoginWithAccountID", account, level, serverId, rolename, genderName, age);
         }
     }
 
@@ -161,14 +161,14 @@ public class ReYunGame : MonoBehaviour
     /*
      * 任务统计
      * questId：             任务ID
-     * questStatu：          任务状态
+     * questStatus：         任务状态
      * questType：           任务类型
      */
-    public void Game_Quest(string questId, ReYunGame.QuestStatus questStatu, string questType)
+    public void Game_Quest(string questId, ReYunGame.QuestStatus questStatus, string questType)
     {
         using (AndroidJavaClass jc = new AndroidJavaClass("com.reyun.sdk.ReYunGame"))
         {
-            string type = System.Enum.GetName(typeof(ReYunGame.QuestStatus), questStatu);
+            string type = System.Enum.GetName(typeof(ReYunGame.QuestStatus), questStatus);
             jc.CallStatic("setNQuest", questId, type, questType);
         }
     }
@@ -219,11 +219,9 @@ public class ReYunGame : MonoBehaviour
      */
     public string Game_getDeviceId()
     {
-        string deviceId = "unkonow";
         using (AndroidJavaClass jc = new AndroidJavaClass("com.reyun.sdk.ReYunGame"))
         {
-            deviceId = jc.CallStatic<string>("getDeviceId");
-            return deviceId;
+            return jc.CallStatic<string>("getDeviceId");
         }
     }
     
