@@ -71,7 +71,7 @@ public class CheckpointSliderController : MonoBehaviour
 					checkpointList [i].transform.GetChild (2).gameObject.SetActive (false);
 					checkpointList [i].transform.GetChild (3).gameObject.SetActive (false);
 				} else {
-					GameObject obj = Instantiate (btnVedioRewardX1, checkpointList [i].transform) as GameObject;
+					GameObject obj = Instantiate (btnVedioRewardX1, checkpointList [i].transform);
 					obj.name = "btnVedioRewardX1";
 					obj.transform.localScale = Vector3.one;
 					obj.transform.localPosition = new Vector3 (0, -200, 0);
@@ -88,7 +88,7 @@ public class CheckpointSliderController : MonoBehaviour
 				checkpointList [i].transform.GetChild (2).gameObject.SetActive (true);
 				checkpointList [i].transform.GetChild (3).gameObject.SetActive (false);
 				if (checkpointIndex > 5 && i == (checkpointIndex + 1)) {
-					GameObject obj = Instantiate (btnVedioRewardX3, checkpointList [i].transform) as GameObject;
+					GameObject obj = Instantiate (btnVedioRewardX3, checkpointList [i].transform);
 					obj.name = "btnVedioRewardX3";
 					obj.transform.localScale = Vector3.one;
 					obj.transform.localPosition = new Vector3 (0, -200, 0);
@@ -119,8 +119,8 @@ public class CheckpointSliderController : MonoBehaviour
 			PlayerPrefs.SetInt ("StageUnLockNum" + stageIndex, PlayerPrefs.GetInt ("StageUnLockNum" + stageIndex) + 2);
 			SceneManager.LoadScene (GameData.SelectionMenuSceneName);		
 		} else {
-			GameObject iamge = GameObject.Find ("btnVedioRewardX3");
-			iamge.transform.Find ("Num").GetComponent<Image > ().sprite = spritesVedio3 [PlayerPrefs.GetInt ("VedioX3Count")];
+			GameObject buttonX3 = GameObject.Find ("btnVedioRewardX3");
+			buttonX3.transform.Find ("Num").GetComponent<Image > ().sprite = spritesVedio3 [PlayerPrefs.GetInt ("VedioX3Count")];
 		}
 	}
 	public void CheckpointSliderControlStart (bool isFirst = true)
@@ -130,7 +130,7 @@ public class CheckpointSliderController : MonoBehaviour
 		if (isFirst) {
 		
 			myNewCheckpointIndex = PlayerPrefs.GetInt ("MyNewCheckpoint", 0);
-			screenNum = (int)(myNewCheckpointIndex) / 6;
+			screenNum = myNewCheckpointIndex / 6;
 		} 
 
 		mTargetValue = screenNum * 2 * UnitDistance;

@@ -18,7 +18,7 @@ public static class Utility{
 
     public static GameObject AddChild(GameObject parent, GameObject prefab)
     {
-        GameObject go = UnityEngine.Object.Instantiate(prefab) as GameObject;
+        GameObject go = UnityEngine.Object.Instantiate(prefab);
         SetObjectChild(parent, go);
         return go;
     }

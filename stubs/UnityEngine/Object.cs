@@ -55,9 +55,9 @@ namespace UnityEngine
             return null;
         }
 
-        public static Object Instantiate(Object original) { return Instantiate(original, null); }
-
         public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original, null); }
+
+        public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Instantiate((Object)original, parent); }
 
         public static Object Instantiate(Object original, Transform parent)
         {
