@@ -16,7 +16,7 @@ public class SliderController : MonoBehaviour
 	private int sliderIndex;
 	private float mTargetValue;
 	private bool mNeedMove;
-	private const float UnitDistance = 0.16666667f;
+	private const float UnitDistance = 1f / 6;
 	private const float MOVE_SPEED = 1f;
 	private const float SMOOTH_TIME = 0.3f;
 
