@@ -9,7 +9,7 @@ public class KeyController : MonoBehaviour
     private static float m_fHorizontal = 0;
 
     /// <summary>
-    /// 当前方向键上下散落
+    /// 当前方向键上下值
     /// </summary>
     private static float m_fVertical = 0;
 
@@ -768,30 +768,30 @@ public class KeyController : MonoBehaviour
     // 获取焦点（触发：1、在KeyGroup中的OnEnable调用 2、这在KeyGroup的ChangeFocus）
     public static void OnKeyFocusEvent(GameObject go, KeyGroup keyGroup)
     {
-        KeyFocuBase[] array = go.GetComponents<KeyFocuBase>();
-        if (array == null)
+        KeyFocuBase[] focuses = go.GetComponents<KeyFocuBase>();
+        if (focuses == null)
         {
             return;
         }
 
-        for (int i = 0; i < array.Length; i++)
+        for (int i = 0; i < focuses.Length; i++)
         {
-            array[i].OnKeyFocus(keyGroup);
+            focuses[i].OnKeyFocus(keyGroup);
         }
     }
 
-    // 失去焦点（触发：1、在KeyGroup中的MonDisable调用 2、这在KeyGroup的ChangeFocus）
+    // 失去焦点（触发：1、在KeyGroup中的OnDisable调用 2、这在KeyGroup的ChangeFocus）
     public static void LostKeyFocusEvent(GameObject go)
     {
-        KeyFocuBase[] array = go.GetComponents<KeyFocuBase>();
-        if (array == null)
+        KeyFocuBase[] focuses = go.GetComponents<KeyFocuBase>();
+        if (focuses == null)
         {
             return;
         }
 
-        for (int i = 0; i < array.Length; i++)
+        for (int i = 0; i < focuses.Length; i++)
         {
-            array[i].LostKeyFocus();
+            focuses[i].LostKeyFocus();
         }
     }
 
