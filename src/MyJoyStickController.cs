@@ -130,11 +130,11 @@ public class MyJoyStickController : MonoBehaviour, IPointerDownHandler, IPointer
     /// 回到原点
     /// </summary>
     /// <param name="rectTransform"></param>
-    /// <param name="duartion"></param>
+    /// <param name="duration"></param>
     /// <returns></returns>
-    private IEnumerator IEToZeroPos(RectTransform rectTransform, float duartion)
+    private IEnumerator IEToZeroPos(RectTransform rectTransform, float duration)
     {
-        if (duartion == 0f)
+        if (duration == 0f)
         {
             yield return null;
             rectTransform.anchoredPosition = Vector2.zero;//为0松开鼠标直接回到中间
@@ -142,8 +142,8 @@ public class MyJoyStickController : MonoBehaviour, IPointerDownHandler, IPointer
             yield break;
         }
         Vector2 currentpos = rectTransform.anchoredPosition;
-        float offx = currentpos.x / duartion;
-        float offy = currentpos.y / duartion;
+        float offx = currentpos.x / duration;
+        float offy = currentpos.y / duration;
         while (rectTransform.anchoredPosition != Vector2.zero)
         {
             yield return null;
