@@ -194,10 +194,9 @@ public class GameDefine{
     /// <summary>
     /// 插屏广告
     /// </summary>
-    public const string InterstialADADRequest = "InterstialADRequest";
+    public const string InterstialADRequest = "InterstialADRequest";
     /// <summary>
-    /// Counterpart of InterstialADADRequest, whose value has a single "AD" although its name has
-    /// two, so code should use the constant rather than retype the name.
+    /// Counterpart of InterstialADRequest.
     /// </summary>
     public const string InterstialAD = "InterstialAD";
     /// <summary>
