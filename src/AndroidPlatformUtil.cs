@@ -9,7 +9,7 @@ public class AndroidPlatformUtil : MonoBehaviour
     public void Init(string config)
     {
         Debug.LogError("手机初始化...");
-        AndroidPlatformUtil.Call("Init", new object[] { config });
+        AndroidPlatformUtil.Call("Init", config);
     }
 
     public static AndroidJavaObject CurrentAct()
@@ -87,9 +87,9 @@ public class AndroidPlatformUtil : MonoBehaviour
     }
     public static T SystemUtil<T>(string methodName, params object[] param)
     {
-        using (AndroidJavaObject cls_UnityPlayer = new AndroidJavaClass("com.NorlaRio.Util.SystemUtil").CallStatic<AndroidJavaObject>("getInstance", CurrentAct()))
+        using (AndroidJavaObject systemUtil = new AndroidJavaClass("com.NorlaRio.Util.SystemUtil").CallStatic<AndroidJavaObject>("getInstance", CurrentAct()))
         {
-            return cls_UnityPlayer.Call<T>(methodName, param);
+            return systemUtil.Call<T>(methodName, param);
         }
     }
     AndroidJavaClass javaClass;
@@ -169,9 +169,9 @@ public class AndroidPlatformUtil : MonoBehaviour
 class AndroidListener : AndroidJavaProxy
 {
     Callback callBack;
-    public AndroidListener(Callback Delegate) : base(AndroidPlatformUtil.S_Listener)
+    public AndroidListener(Callback callBack) : base(AndroidPlatformUtil.S_Listener)
     {
-        callBack = Delegate;
+        this.callBack = callBack;
     }
     public void onCallBack()
     {
