@@ -164,15 +164,15 @@ public class GameMenuManager : MonoBehaviour {
         yield return 0;
     }
 
-    public void onDialog(GameObject gameObject)
+    public void onDialog(GameObject dialog)
     {
-        gameObject.SetActive(true);
+        dialog.SetActive(true);
     }
 
-    public void closeDialog(GameObject gameObject)
+    public void closeDialog(GameObject dialog)
     {
-        if (gameObject.activeSelf){
-            gameObject.SetActive(false);
+        if (dialog.activeSelf){
+            dialog.SetActive(false);
         }
     }
 
